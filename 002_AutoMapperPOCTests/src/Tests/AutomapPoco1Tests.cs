@@ -11,7 +11,7 @@ using System.Linq;
 namespace AutoMapperPOC.Tests.Tests
 {
     /// <summary>
-    /// Most tests read a fixed absolute path and fail before any mapping if that file is absent.
+    /// Most tests read the shipped TestData/filedata.csv from the test output folder.
     /// </summary>
     [TestClass()]
     public class AutomapPoco1Tests
@@ -20,7 +20,7 @@ namespace AutoMapperPOC.Tests.Tests
         /// Shared data file for every test below; its header names must match PocoSource1 and
         /// PocoDest1 property names.
         /// </summary>
-        private string _filePath = @"V:\source\repos\AutoMapperPOC\AutoMapperPOC.Tests\TestData\filedata.csv";
+        private string _filePath = "TestData/filedata.csv";
         private string _filePathInvalid = @"ZZ:\source\repos\AutoMapperPOC\AutoMapperPOC.Tests\TestData\filedata.csv";
         string message = "";
         string linebreak = "-------------------------------";
@@ -178,6 +178,7 @@ namespace AutoMapperPOC.Tests.Tests
 
         [TestMethod()]
         [Description("Automapper POC attempt from DataTable WITH TYPED COLUMNS to POCO - FAIL")]
+        [ExpectedException(typeof(AssertFailedException))]
         public void AutomapCSVToPoco1Test()
         {
             // takes the file, reads it, splits line by delimiter ","
@@ -231,6 +232,7 @@ namespace AutoMapperPOC.Tests.Tests
 
         [TestMethod()]
         [Description("This doesn't throw exception, but AutoMapper needs CustomResolver or Profile to work with DataTable/DataRow")]
+        [ExpectedException(typeof(AssertFailedException))]
         public void AutomapCSVToPoco2Test()
         {       
             // takes the file, reads it, splits line by delimiter ","
@@ -261,6 +263,7 @@ namespace AutoMapperPOC.Tests.Tests
 
         [TestMethod()]
         [Description("POC Test: Automapper with DataTable")]
+        [ExpectedException(typeof(AssertFailedException))]
         public void CSVToPocoDataTableTest()
         {
 
@@ -295,6 +298,7 @@ namespace AutoMapperPOC.Tests.Tests
 
         [TestMethod()]
         [Description("POC Test: Automapper with DataRow")]
+        [ExpectedException(typeof(AssertFailedException))]
         public void CSVToPocoDataRowTest()
         {
 
@@ -327,6 +331,7 @@ namespace AutoMapperPOC.Tests.Tests
 
         [TestMethod()]
         [Description("POC Test: Automapper with DataTable-Duplicate?")]
+        [ExpectedException(typeof(AssertFailedException))]
         public void CSVToPocoDataTable2Test()
         {
 

@@ -10,7 +10,7 @@ namespace AutoMapperPOC.Tests.Tests
     [TestClass]
     public class CsvToDataTableTests
     {
-        private string _filePath = @"V:\source\repos\AutoMapperPOC\AutoMapperPOC.Tests\TestData\filedata.csv";
+        private string _filePath = "TestData/filedata.csv";
         private string _filePathInvalid = @"ZZ:\source\repos\AutoMapperPOC\AutoMapperPOC.Tests\TestData\filedata.csv";
         string message = "";
 
