@@ -1,4 +1,5 @@
 using AutoMapperPOC.Tests.Objects;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,11 +11,13 @@ namespace AutoMapperPOC.Tests.Utils
     /// Reads a comma-separated file whose first line holds headers and maps each later line onto a
     /// CsvPoco1 by matching header text to property names.
     /// </summary>
-    class CsvParserPoco1
+    [TestClass]
+    public class CsvParserPoco1
     {
+        [TestMethod]
         public void GetFileContentsTest()
         {
-            string _filePath = @"V:\source\repos\CSVHelperUtils\CSVHelperUtils.Tests\filedata.csv";
+            string _filePath = "TestData/filedata.csv";
             string[] lines = File.ReadAllLines(_filePath);
 
             // Header names must match property names exactly, case included, or GetProperty
