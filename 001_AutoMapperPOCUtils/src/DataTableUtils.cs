@@ -183,9 +183,7 @@ namespace AutoMapperPOC.Utils
                     // a,"b,c" counts three values.
                     if (fields.Length != columnCountFm_Row1)
                     {
-                        // Messages are appended without a trailing newline, so several bad rows
-                        // run together in one line.
-                        _csvFileValidationErrorCondition += "Number of values in row does not match number of headers:\n" + csvrows[i];
+                        _csvFileValidationErrorCondition += "Number of values in row does not match number of headers:\n" + csvrows[i] + "\n";
 
                         isConsistent = false;
                     }
@@ -208,8 +206,7 @@ namespace AutoMapperPOC.Utils
         {
             StringBuilder sb = new StringBuilder();
 
-            // No separator follows the label, so ten rows print as "ROW COUNT10".
-            sb.AppendLine("ROW COUNT" + dt.Rows.Count.ToString());
+            sb.AppendLine("ROW COUNT: " + dt.Rows.Count.ToString());
 
             //CONSTRUCT HEADER
             string dataline = "";

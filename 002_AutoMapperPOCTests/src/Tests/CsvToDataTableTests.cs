@@ -1,8 +1,10 @@
+using AutoMapperPOC.Tests.Objects;
 using AutoMapperPOC.Utils;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 
 namespace AutoMapperPOC.Tests.Tests
@@ -38,6 +40,26 @@ namespace AutoMapperPOC.Tests.Tests
         }
 
         [TestMethod]
+        public void InconsistentRowsTest()
+        {
+            string badFilePath = Path.GetTempFileName();
+            File.WriteAllText(badFilePath, "Id,Name,Account,Par,Date\n1,a,b\n2,Bob,ACC002,2.5,02/15/2023\n3,c\n");
+            try
+            {
+                var ex = Assert.ThrowsExactly<ApplicationException>(() => DataTableUtils.ParseFileToDataTable(badFilePath));
+                StringAssert.Contains(ex.Message, "File at [" + badFilePath + "] failed ValidationCheck(s)");
+                // each bad row stands on a line of its own
+                string[] lines = ex.Message.Split('\n');
+                CollectionAssert.Contains(lines, "1,a,b");
+                CollectionAssert.Contains(lines, "3,c");
+            }
+            finally
+            {
+                File.Delete(badFilePath);
+            }
+        }
+
+        [TestMethod]
         public void FileFoundTest()
         {
             try
@@ -63,6 +85,39 @@ namespace AutoMapperPOC.Tests.Tests
             DataTable dt = DataTableUtils.ParseFileToDataTable(_filePath);
             Debug.WriteLine(DataTableUtils.FetchDataTableContents(dt));
 
+            string[] lines = DataTableUtils.FetchDataTableContents(dt).ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+            CollectionAssert.AreEqual(new[]
+            {
+                "ROW COUNT: 3",
+                "COL|Id|Name|Account|Par|Date|",
+                "#1:|1|Alice|ACC001|1000.25|01/01/2023|",
+                "#2:|2|Bob|ACC002|2500.5|02/15/2023|",
+                "#3:|3|Carol|ACC003|310.75|03/31/2023|"
+            }, lines);
+        }
+
+        [TestMethod]
+        public void OutputPOCOPropValuesTest()
+        {
+            var writer = new StringWriter();
+            var listener = new TextWriterTraceListener(writer);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                DataTableUtils.OutputPOCOPropValues(new PocoSource1() { Id = 7, Name = null, Account = "account", Par = 10001.02, Date = "01/01/2023" });
+                listener.Flush();
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+
+            string output = writer.ToString();
+            StringAssert.Contains(output, "OUTPUT for object: PocoSource1...");
+            StringAssert.Contains(output, "PROPERTY:[Id]: TYPE:[Int32] VALUE:[7]");
+            StringAssert.Contains(output, "PROPERTY:[Par]: TYPE:[Double] VALUE:[10001.02]");
+            StringAssert.Contains(output, "PROPERTY:[Account]: TYPE:[String] VALUE:[account]");
+            StringAssert.Contains(output, "PROPERTY:[Name]: TYPE:[String] VALUE:[NULL]");
         }
 
  

@@ -59,6 +59,9 @@ namespace AutoMapperPOC.Tests.Tests.Base
             _dest = (DestObject)AutoMapperCopyObjects<SourceObject, DestObject>(_source);
             Debug.WriteLine($"AutoMapResult:SRC : [{_source.Name}, {_source.Id}, {_source.IsCorrect}]");
             Debug.WriteLine($"AutoMapResult:DEST: [{_dest.Name}, {_dest.Id}, {_dest.IsCorrect}]");
+            Assert.AreEqual(_source.Name, _dest.Name);
+            Assert.AreEqual(_source.Id, _dest.Id);
+            Assert.AreEqual(_source.IsCorrect, _dest.IsCorrect);
         }
 
         #region AutoMapper Code Examples
