@@ -83,9 +83,10 @@ namespace AutoMapperPOC.Tests.Tests
             message = "Read CSV at:[" + _filePath + "] to DataTable";
             Debug.WriteLine(message);
             DataTable dt = DataTableUtils.ParseFileToDataTable(_filePath);
-            Debug.WriteLine(DataTableUtils.FetchDataTableContents(dt));
+            string contents = DataTableUtils.FetchDataTableContents(dt).ToString();
+            Debug.WriteLine(contents);
 
-            string[] lines = DataTableUtils.FetchDataTableContents(dt).ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = contents.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
             CollectionAssert.AreEqual(new[]
             {
                 "ROW COUNT: 3",
