@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -24,6 +25,8 @@ namespace AutoMapperPOC.Utils
                 fields = csvrows[0].Split(new char[] { ',' }); //---> HEADERS ARE IN PROPOSED ORDER
 
                 DataTable csvdt = new DataTable("csvfile");
+                // The file's numbers use '.' whatever the machine's culture; clones keep this locale.
+                csvdt.Locale = CultureInfo.InvariantCulture;
                 foreach (var header in fields)
                 {
                     csvdt.Columns.Add(header);

@@ -4,6 +4,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -95,6 +96,24 @@ namespace AutoMapperPOC.Tests.Tests
                 "#2:|2|Bob|ACC002|2500.5|02/15/2023|",
                 "#3:|3|Carol|ACC003|310.75|03/31/2023|"
             }, lines);
+        }
+
+        [TestMethod]
+        public void FetchDataTableToPOCOCultureTest()
+        {
+            // a culture whose decimal separator is ','
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                DataTable dt = DataTableUtils.ParseFileToDataTable(_filePath);
+                PocoDest1 poco = (PocoDest1)DataTableUtils.FetchDataTableToPOCO(dt, new PocoDest1());
+                Assert.AreEqual(1000.25, poco.Par);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [TestMethod]
