@@ -19,10 +19,7 @@ namespace AutoMapperPOC.Utils
                 // The file is read a second time after validation, so a change between the two
                 // reads is not caught.
                 string[] csvrows = File.ReadAllLines(filepath);
-                string[] fields = null;
-
-
-                fields = csvrows[0].Split(new char[] { ',' }); //---> HEADERS ARE IN PROPOSED ORDER
+                string[] fields = csvrows[0].Split(new char[] { ',' }); //---> HEADERS ARE IN PROPOSED ORDER
 
                 DataTable csvdt = new DataTable("csvfile");
                 // The file's numbers use '.' whatever the machine's culture; clones keep this locale.
@@ -274,7 +271,7 @@ namespace AutoMapperPOC.Utils
             {
 
                 string name = property.Name;
-                object pocovalue = (object)property.GetValue(poco);
+                object pocovalue = property.GetValue(poco);
                 if (pocovalue == null)
                 {
                     // Null values are replaced by the text "NULL" so the type switch still has a

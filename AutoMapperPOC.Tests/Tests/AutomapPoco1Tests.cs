@@ -387,7 +387,7 @@ namespace AutoMapperPOC.Tests.Tests
         private void CheckObjectPropertiesForNullValues(object poco)
         {
 
-            Debug.WriteLine(linebreak ?? "");   
+            Debug.WriteLine(linebreak);
             Debug.WriteLine("NULL CHECK for object: " + poco.GetType().Name + "...");
             var t = poco.GetType();
             var properties = t.GetProperties();
@@ -430,7 +430,7 @@ namespace AutoMapperPOC.Tests.Tests
 
 
 
-            var test1 = ReadData<PocoDest1>(dt2);
+            ReadData<PocoDest1>(dt2);
             return null;
         }
 

@@ -127,7 +127,6 @@ namespace AutoMapperPOC.Tests.Utils
                 // the reflection order, not the file's column order.
                 foreach (var prop in typeof(CsvPoco1).GetRuntimeProperties())
                 {
-                    var propType = prop.PropertyType;
                     Console.WriteLine(prop.GetValue(csvPoco1));
                 }
 
