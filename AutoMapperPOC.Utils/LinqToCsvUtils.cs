@@ -1,7 +1,7 @@
 namespace AutoMapperPOC.Utils
 {
     /// <summary>
-    /// Holds no members; nothing in the shown code refers to this class.
+    /// Holds no members yet; nothing refers to this class.
     /// </summary>
     public class LinqToCsvUtils
     {
